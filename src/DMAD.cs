@@ -774,7 +774,7 @@ public class DMAD : MonoBehaviour
         // An account value not listed below returns an empty link.
         string pagelink = string.Empty;
 
-        if (gameAccount == GameAccount.EVVAVEX)
+        if (gameAccount == GameAccount.SYNELIO)
         {
             pagelink = "market://search?q=oxoapps&c=apps";
         }

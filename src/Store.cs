@@ -83,6 +83,34 @@ public class Store : MonoBehaviour {
         }
     }
 
+    /// <summary>
+    /// A store nail's button: an owned nail is selected; a locked one is bought and selected when
+    /// the trophies cover its price, else NotEnoughTrophies shows.
+    /// </summary>
+    public void SelectNail(GameObject nail) {
+
+        ItemDetails_Script item = nail.GetComponent<ItemDetails_Script>();
+        if (PlayerPrefs.GetInt("UnLocked_Nail" + item.id) != 1) {
+
+            if (PlayerPrefs.GetInt("TotalTrophies") < item.price) {
+                NotEnoughTrophies.SetActive(true);
+                return;
+            }
+            PlayerPrefs.SetInt("TotalTrophies", PlayerPrefs.GetInt("TotalTrophies") - item.price);
+            PlayerPrefs.SetInt("UnLocked_Nail" + item.id, 1);
+            nail.SendMessage("UnlockItem");
+        }
+        PlayerPrefs.SetInt("SelectedNail", item.id);
+        GameManager.Instance.SelectedNailImage = nail.transform.GetChild(1).GetComponent<Image>().sprite;
+    }
+
+    // A rewarded video's button; from names the reward: "Cups", "Store", "Resume" or "Life".
+    public void WatchVideo(string from) {
+
+        GameManager.Instance.RewardedVdoFrom = from;
+        DMAD.Instance.ShowRewardBasedVideo();
+    }
+
     public void CheckTrophiesStatus() {
 
         // At 250 or more trophies nailWhite is shown, below that it stays hidden.

@@ -45,6 +45,7 @@ namespace UnityEngine
         bool active = true;
         public string tag = "Untagged";
         public Transform transform { get; }
+        public GameObject gameObject => this;
 
         public GameObject(string name)
         {
