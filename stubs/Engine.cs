@@ -56,6 +56,10 @@ namespace UnityEngine
 
         public static IEnumerable<GameObject> ActiveObjects() => objects.Where(g => g.activeInHierarchy).ToArray();
 
+        /// <summary>A scene object by name, an active one first, else an inactive one.</summary>
+        public static GameObject Find(string name) =>
+            objects.Where(g => g.name == name && !Root(g).asset).OrderBy(g => !g.activeInHierarchy).FirstOrDefault();
+
         internal static IEnumerable<MonoBehaviour> Behaviours() =>
             ActiveObjects().SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(mb => !mb.destroyed).ToArray();
 
@@ -78,6 +82,10 @@ namespace UnityEngine
             try { build(); } finally { building = false; }
             foreach (GameObject g in objects.Skip(first).Where(g => g.transform.parent == null).ToArray())
                 Awaken(g);
+            // What the new scene's Awake destroyed is gone before its first frame.
+            foreach (Object o in destroyQueue.ToArray())
+                Kill(o);
+            destroyQueue.Clear();
         }
 
         internal static void LoadLater(string name) => pendingScene = name;
@@ -157,7 +165,8 @@ namespace UnityEngine
             foreach (var l in later.Where(l => l.frame < frame).ToArray())
             {
                 later.Remove(l);
-                l.action();
+                try { l.action(); }
+                catch (Exception e) { LogException(e); }
             }
         }
 
@@ -225,8 +234,8 @@ namespace UnityEngine
             return true;
         }
 
-        static void LogException(Exception e) =>
-            Print(e.GetType().Name + ": " + e.Message + " (at " + e.StackTrace?.Split('\n').FirstOrDefault()?.Trim() + ")");
+        public static void LogException(Exception e) =>
+            Print(e.GetType().Name + ": " + e.Message + " (at " + e.StackTrace?.Split('\n').FirstOrDefault()?.Trim().Substring(3) + ")");
 
         /// <summary>Copies an object with its children and components; the copy keeps its local place under parent.</summary>
         internal static GameObject Clone(GameObject original, Transform parent, bool wake)

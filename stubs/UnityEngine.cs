@@ -67,6 +67,7 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() where T : class => components.FirstOrDefault(c => c is T && !c.destroyed) as T;
+        public T[] GetComponents<T>() where T : class => components.OfType<T>().ToArray();
 
         public T AddComponent<T>() where T : Component, new()
         {
