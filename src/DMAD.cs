@@ -411,9 +411,9 @@ public class DMAD : MonoBehaviour
                 RequestRewardBasedVideo();
                 isRV_Loaded = false;
 
-                // Every rewarded state change looks up the object tagged NailStore. In a scene
-                // without it, FindGameObjectWithTag returns null and the GetComponent call throws.
-                GameObject.FindGameObjectWithTag("NailStore").GetComponent<Store>().DisableRvBtn();
+                // Every rewarded state change refreshes the buttons of the object tagged NailStore,
+                // where the scene has one.
+                GameObject.FindGameObjectWithTag("NailStore")?.GetComponent<Store>().DisableRvBtn();
             }
         }
     }
@@ -653,16 +653,16 @@ public class DMAD : MonoBehaviour
             print("HandleRewardBasedVideoLoaded event received.");
         isRV_Loaded = true;
 
-        // This runs from an ad callback, so it depends on the NailStore-tagged object existing in
-        // whatever scene is active when the load finishes.
-        GameObject.FindGameObjectWithTag("NailStore").GetComponent<Store>().DisableRvBtn();
+        // This runs from an ad callback, in whatever scene is active when the load finishes; a
+        // scene without a NailStore-tagged object has no buttons to refresh.
+        GameObject.FindGameObjectWithTag("NailStore")?.GetComponent<Store>().DisableRvBtn();
     }
 
     //Admob Paid Video event
     public void HandleRewardBasedVideoFailedToLoad(object sender, AdFailedToLoadEventArgs args)
     {
         isRV_Loaded = false;
-        GameObject.FindGameObjectWithTag("NailStore").GetComponent<Store>().DisableRvBtn();
+        GameObject.FindGameObjectWithTag("NailStore")?.GetComponent<Store>().DisableRvBtn();
         if (isLog)
             print("HandleRewardBasedVideoFailedToLoad event received with message: " + args.Message);
 
@@ -685,7 +685,7 @@ public class DMAD : MonoBehaviour
         if (isLog)
             print("HandleRewardBasedVideoStarted event received");
         isRV_Loaded = false;
-        GameObject.FindGameObjectWithTag("NailStore").GetComponent<Store>().DisableRvBtn();
+        GameObject.FindGameObjectWithTag("NailStore")?.GetComponent<Store>().DisableRvBtn();
         // The reward is granted 0.3 seconds after the video starts, not in
         // HandleRewardBasedVideoRewarded, so a player who closes the video early still gets it.
         // isRewarding is set right after the Invoke is scheduled, so it is already true when

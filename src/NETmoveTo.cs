@@ -19,7 +19,7 @@ public class NETmoveTo : MonoBehaviour {
 
     void OnEnable() {
 
-        // freezYpos wins over freezXpos; with neither set the delay is never applied.
+        // freezYpos wins over freezXpos.
         if (freezYpos && delayTime == 0)
         {
             iTween.MoveTo(gameObject, iTween.Hash("x", xPos, "y", gameObject.transform.position.y, "time", time));
@@ -38,7 +38,7 @@ public class NETmoveTo : MonoBehaviour {
             iTween.MoveTo(gameObject, iTween.Hash("delay", delayTime, "x", gameObject.transform.position.x, "y", yPos, "time", time));
         }
         else {
-            iTween.MoveTo(gameObject, iTween.Hash("x", xPos, "y", yPos, "time", time));
+            iTween.MoveTo(gameObject, iTween.Hash("delay", delayTime, "x", xPos, "y", yPos, "time", time));
         }
     }
 }

@@ -40,13 +40,12 @@ public class moveTo : MonoBehaviour {
             // freezYpos wins over freezXpos when both are set.
             if (freezYpos)
             {
-                // MoveBy takes offsets, so passing the current world y moves the object by that
-                // amount rather than keeping y still; with y at 0 nothing moves vertically.
-                iTween.MoveBy(gameObject, iTween.Hash("x", xPos, "y", gameObject.transform.position.y, "time", time, "easeType", iTween.EaseType.linear));
+                // MoveBy takes offsets, so the frozen axis moves by 0.
+                iTween.MoveBy(gameObject, iTween.Hash("x", xPos, "y", 0, "time", time, "easeType", iTween.EaseType.linear));
             }
             else if (freezXpos)
             {
-                iTween.MoveBy(gameObject, iTween.Hash("x", gameObject.transform.position.x, "y", yPos, "time", time, "easeType", iTween.EaseType.linear));
+                iTween.MoveBy(gameObject, iTween.Hash("x", 0, "y", yPos, "time", time, "easeType", iTween.EaseType.linear));
             }
             else
             {
@@ -60,11 +59,11 @@ public class moveTo : MonoBehaviour {
             if (freezYpos)
             {
                 // pingPong makes the move run forward and back without end.
-                iTween.MoveBy(gameObject, iTween.Hash("x", xPos, "y", gameObject.transform.position.y, "time", time, "easeType", iTween.EaseType.linear, "loopType", iTween.LoopType.pingPong));
+                iTween.MoveBy(gameObject, iTween.Hash("x", xPos, "y", 0, "time", time, "easeType", iTween.EaseType.linear, "loopType", iTween.LoopType.pingPong));
             }
             else if (freezXpos)
             {
-                iTween.MoveBy(gameObject, iTween.Hash("x", gameObject.transform.position.x, "y", yPos, "time", time, "easeType", iTween.EaseType.linear, "loopType", iTween.LoopType.pingPong));
+                iTween.MoveBy(gameObject, iTween.Hash("x", 0, "y", yPos, "time", time, "easeType", iTween.EaseType.linear, "loopType", iTween.LoopType.pingPong));
             }
             else
             {
@@ -121,11 +120,11 @@ public class moveTo : MonoBehaviour {
 
             if (freezYpos)
             {
-                iTween.MoveBy(gameObject, iTween.Hash("x", xPos, "y", gameObject.transform.position.y, "time", time, "easeType", iTween.EaseType.linear));
+                iTween.MoveBy(gameObject, iTween.Hash("x", xPos, "y", 0, "time", time, "easeType", iTween.EaseType.linear));
             }
             else if (freezXpos)
             {
-                iTween.MoveBy(gameObject, iTween.Hash("x", gameObject.transform.position.x, "y", yPos, "time", time, "easeType", iTween.EaseType.linear));
+                iTween.MoveBy(gameObject, iTween.Hash("x", 0, "y", yPos, "time", time, "easeType", iTween.EaseType.linear));
             }
             else
             {
@@ -138,11 +137,11 @@ public class moveTo : MonoBehaviour {
 
             if (freezYpos)
             {
-                iTween.MoveBy(gameObject, iTween.Hash("x", xPos, "y", gameObject.transform.position.y, "time", time, "easeType", iTween.EaseType.linear, "loopType", iTween.LoopType.pingPong));
+                iTween.MoveBy(gameObject, iTween.Hash("x", xPos, "y", 0, "time", time, "easeType", iTween.EaseType.linear, "loopType", iTween.LoopType.pingPong));
             }
             else if (freezXpos)
             {
-                iTween.MoveBy(gameObject, iTween.Hash("x", gameObject.transform.position.x, "y", yPos, "time", time, "easeType", iTween.EaseType.linear, "loopType", iTween.LoopType.pingPong));
+                iTween.MoveBy(gameObject, iTween.Hash("x", 0, "y", yPos, "time", time, "easeType", iTween.EaseType.linear, "loopType", iTween.LoopType.pingPong));
             }
             else
             {

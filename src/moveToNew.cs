@@ -64,12 +64,12 @@ public class moveToNew : MonoBehaviour {
 
             if (freezYpos)
             {
-                // As in moveTo, MoveBy treats the current world y as an offset, not a held value.
-                iTween.MoveBy(gameObject, iTween.Hash("x", xPos, "y", gameObject.transform.position.y, "time", time, "easeType", iTween.EaseType.linear));
+                // As in moveTo, the frozen axis moves by 0.
+                iTween.MoveBy(gameObject, iTween.Hash("x", xPos, "y", 0, "time", time, "easeType", iTween.EaseType.linear));
             }
             else if (freezXpos)
             {
-                iTween.MoveBy(gameObject, iTween.Hash("x", gameObject.transform.position.x, "y", yPos, "time", time, "easeType", iTween.EaseType.linear));
+                iTween.MoveBy(gameObject, iTween.Hash("x", 0, "y", yPos, "time", time, "easeType", iTween.EaseType.linear));
             }
             else
             {
@@ -82,11 +82,11 @@ public class moveToNew : MonoBehaviour {
 
             if (freezYpos)
             {
-                iTween.MoveBy(gameObject, iTween.Hash("x", xPos, "y", gameObject.transform.position.y, "time", time, "easeType", iTween.EaseType.linear, "loopType", iTween.LoopType.pingPong));
+                iTween.MoveBy(gameObject, iTween.Hash("x", xPos, "y", 0, "time", time, "easeType", iTween.EaseType.linear, "loopType", iTween.LoopType.pingPong));
             }
             else if (freezXpos)
             {
-                iTween.MoveBy(gameObject, iTween.Hash("x", gameObject.transform.position.x, "y", yPos, "time", time, "easeType", iTween.EaseType.linear, "loopType", iTween.LoopType.pingPong));
+                iTween.MoveBy(gameObject, iTween.Hash("x", 0, "y", yPos, "time", time, "easeType", iTween.EaseType.linear, "loopType", iTween.LoopType.pingPong));
             }
             else
             {
@@ -132,11 +132,11 @@ public class moveToNew : MonoBehaviour {
             // are clear.
             if (freezYpos)
             {
-                iTween.MoveBy(gameObject, iTween.Hash("x", xPos, "y", gameObject.transform.position.y, "time", time, "easeType", iTween.EaseType.linear, "oncompletetarget", gameObject, "oncomplete", "CallTargetFunctionMT"));
+                iTween.MoveBy(gameObject, iTween.Hash("x", xPos, "y", 0, "time", time, "easeType", iTween.EaseType.linear, "oncompletetarget", gameObject, "oncomplete", "CallTargetFunctionMT"));
             }
             else if (freezXpos)
             {
-                iTween.MoveBy(gameObject, iTween.Hash("x", gameObject.transform.position.x, "y", yPos, "time", time, "easeType", iTween.EaseType.linear, "oncompletetarget", gameObject, "oncomplete", "CallTargetFunctionMT"));
+                iTween.MoveBy(gameObject, iTween.Hash("x", 0, "y", yPos, "time", time, "easeType", iTween.EaseType.linear, "oncompletetarget", gameObject, "oncomplete", "CallTargetFunctionMT"));
             }
             else
             {
