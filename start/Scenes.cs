@@ -143,7 +143,7 @@ public static class Scenes
         Make("VidRew", tag: "VidRew").AddComponent<WatchVidReward>();
         Make("IAPManager").AddComponent<IAPManager>();
 
-        GameObject settingsObject = Make("Settings", active: false);
+        GameObject settingsObject = Make("Settings", null, 0, -10, false);
         GP_Settings_Script settings = settingsObject.AddComponent<GP_Settings_Script>();
         settings.MusicOffBtn = Make("MusicOffBtn", settingsObject, active: false);
         settings.MusicOnBtn = Make("MusicOnBtn", settingsObject);
@@ -156,7 +156,7 @@ public static class Scenes
         settings.YT_Btn = Make("YT_Btn", settingsObject);
         Make("Reward", settings.YT_Btn);
         NETmoveTo slideIn = settingsObject.AddComponent<NETmoveTo>();
-        slideIn.freezXpos = true;
+        slideIn.delayTime = 0.1f;
         slideIn.time = 0.3f;
     }
 
@@ -190,7 +190,9 @@ public static class Scenes
         gp.Fixed_Nail = Engine.Prefab("FixedNail");
         gp.Fixed_Nail.tag = "fixedNail";
         gp.Fixed_Nail.transform.localPosition = new Vector3(0, 0.7f, 0);
-        gp.Fixed_Nail.AddComponent<Collider2D>().radius = 0.25f;
+        Collider2D stuck = gp.Fixed_Nail.AddComponent<Collider2D>();
+        stuck.radius = 0.25f;
+        stuck.isTrigger = true;
 
         GameObject ball = gp.Ball = Make("Ball", null, 0, 2);
         TestBall_Script testBall = Body<TestBall_Script>(ball, 1);
@@ -207,7 +209,9 @@ public static class Scenes
             // On the rim: slot 0 at the bottom, then every 36 degrees; trophies between nails.
             double angle = i < 10 ? i * Math.PI / 5 : (2 * (i - 10) + 0.5) * Math.PI / 5;
             GameObject rim = Make(i < 10 ? "FixedNail" + i : "Trophie" + (i - 10), ball, (float)(1.3 * Math.Sin(angle)), (float)(-1.3 * Math.Cos(angle)), false, i < 10 ? "fixedNail" : "Trophie");
-            rim.AddComponent<Collider2D>().radius = 0.25f;
+            Collider2D col = rim.AddComponent<Collider2D>();
+            col.radius = 0.25f;
+            col.isTrigger = true;
             if (i < 10)
                 testBall.Fixed_Nails[i] = rim;
             else
