@@ -223,9 +223,7 @@ namespace UnityEngine
                 return false;
             try
             {
-                object result = method.Invoke(mb, method.GetParameters().Length == 1 ? new[] { arg } : null);
-                if (result is IEnumerator routine)
-                    Resume(mb, routine);
+                method.Invoke(mb, method.GetParameters().Length == 1 ? new[] { arg } : null);
             }
             catch (TargetInvocationException e)
             {
