@@ -83,6 +83,11 @@ namespace UnityEngine
             foreach (GameObject g in objects.Skip(first).Where(g => g.transform.parent == null).ToArray())
                 Awaken(g);
             // What the new scene's Awake destroyed is gone before its first frame.
+            KillDestroyed();
+        }
+
+        static void KillDestroyed()
+        {
             foreach (Object o in destroyQueue.ToArray())
                 Kill(o);
             destroyQueue.Clear();
@@ -109,9 +114,7 @@ namespace UnityEngine
                 if (Runs(mb)) Call(mb, "Update");
             Timers();
             iTween.Tick(frameTime);
-            foreach (Object o in destroyQueue.ToArray())
-                Kill(o);
-            destroyQueue.Clear();
+            KillDestroyed();
             if (pendingScene != null)
             {
                 string name = pendingScene;
