@@ -46,6 +46,7 @@ public class HourlyReward : MonoBehaviour {
         if (FindObjectsOfType(GetType()).Length > 1)
         {
             Destroy(gameObject);
+            return;
         }
 
 
@@ -176,6 +177,8 @@ public class HourlyReward : MonoBehaviour {
 			difference -= timeLeft;
 		} else {
 			timer = (timeLeft - difference);
+			claimRewardBtn.SetActive (false);
+			DailyReward_NotReady.GetComponent<Image> ().enabled = true;
 			Debug.LogError ("Timer will start from: " + timer);
 		}
 	}

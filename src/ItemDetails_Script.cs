@@ -11,9 +11,7 @@ public class ItemDetails_Script : MonoBehaviour {
 	public bool isPlayReward;
 
 	void OnEnable(){
-		if(isPlayReward){
-			UnlockItem ();
-		}
+		UnlockItem ();
 	}
 
 	//unlocking item

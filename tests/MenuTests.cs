@@ -94,6 +94,7 @@ public class MenuTests : GameTest
         Scenes.Register();
         ToMenu();
         Assert.StartsWith("01 : 59 : 5", Find("RewTimer").GetComponent<Text>().text);
+        Assert.False(Active("ReadyGift"));
         Assert.Equal(20, Pref("TotalTrophies"));
     }
 

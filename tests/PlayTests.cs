@@ -141,5 +141,6 @@ public class PlayTests : GameTest
             Assert.Single(Engine.ActiveObjects(), g => g.name == name);
         Assert.True(GameManager.Instance);
         Assert.True(DMAD.Instance.LoadingObject);
+        Assert.False(Printed("Exception"));
     }
 }

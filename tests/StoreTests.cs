@@ -38,6 +38,10 @@ public class StoreTests : GameTest
         Assert.False(Find("NotEnoughTrophies").activeSelf);
         Assert.False(Find("nailWhite").activeSelf);
         Assert.Equal("nail1", Find("SelectedNail").GetComponent<Image>().sprite.name);
+
+        Click("GameController", "Play");
+        Click("StorePanel", "SetActive", "true");
+        Assert.False(Find("StoreNail1").transform.GetChild(0).gameObject.activeSelf);
     }
 
     [Fact]
