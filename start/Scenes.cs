@@ -276,7 +276,7 @@ public static class Scenes
             }
             Type type = arg == null ? null : handler.m.GetParameters()[0].ParameterType;
             object value = type == typeof(GameObject) ? Engine.Find(arg) : type == null ? null : Convert.ChangeType(arg, type);
-            try { handler.m.Invoke(handler.c, value == null && type == null ? null : new[] { value }); }
+            try { handler.m.Invoke(handler.c, type == null ? null : new[] { value }); }
             catch (TargetInvocationException e) { Engine.LogException(e.InnerException); }
         }
         Engine.Step();

@@ -100,7 +100,7 @@ namespace UnityEngine
             frame++;
             Time.deltaTime = frameTime;
             Time.time += frameTime;
-            MonoBehaviour[] live = Behaviours().ToArray();
+            IEnumerable<MonoBehaviour> live = Behaviours();
             foreach (MonoBehaviour mb in live)
                 if (Runs(mb) && !mb.started)
                 {
