@@ -168,8 +168,15 @@ public class DMAD : MonoBehaviour
         MobileAds.SetiOSAppPauseOnBackground(true);
 
 
-        // Only the Google Play app id is passed, so iOS builds use gPAppId as well. The iOS fields
-        // are not read in this class.
+        // On iOS the iOS ids take the place of the Google Play ones that the requests read.
+        if (Application.platform == RuntimePlatform.IPhonePlayer)
+        {
+            gPAppId = iOSAppId;
+            gPBannerID = iOSBannerID;
+            gPInterstitialID = iOSInterstitialID;
+            gPCrossPromoID = iOSCrossPromoID;
+            gPRewardedID = iOSRewardedID;
+        }
         MobileAds.Initialize(gPAppId);
 
         // Get singleton reward based video ad reference.
@@ -305,9 +312,8 @@ public class DMAD : MonoBehaviour
             //creating interstitial ad
             // INITIALIZATION
             interstitialDirect = new InterstitialAd(gPCrossPromoID);
-            // The cross-promo ad shares the interstitial handlers. Its close or load failure
-            // therefore calls RequestInterstitial, which reloads the regular interstitial, not
-            // this one.
+            // The cross-promo ad shares the interstitial handlers, which reload the ad that sent
+            // the event.
             interstitialDirect.OnAdLoaded += HandleInterstitialLoaded;
             interstitialDirect.OnAdFailedToLoad += HandleInterstitialFailedToLoad;
             interstitialDirect.OnAdOpening += HandleInterstitialOpened;
@@ -603,9 +609,12 @@ public class DMAD : MonoBehaviour
 
         if (!isHideAds && isInternetAvailable())
         {
-            // This retries at once after a failure while online. With no connection,
+            // This retries the ad that failed at once while online. With no connection,
             // isInternetAvailable schedules CheckInternet in 10 seconds instead.
-            RequestInterstitial();
+            if (sender == interstitialDirect)
+                RequestCrossPromo();
+            else
+                RequestInterstitial();
         }
     }
 
@@ -633,9 +642,11 @@ public class DMAD : MonoBehaviour
 
         //called for again ad request
         LoadingObject.HideLoading();
-        // Closing either interstitial destroys and reloads the regular one, because the show call
-        // consumes it.
-        RequestInterstitial();
+        // Closing an interstitial destroys and reloads that one, because the show call consumes it.
+        if (sender == interstitialDirect)
+            RequestCrossPromo();
+        else
+            RequestInterstitial();
     }
     //regular admob function for interstitial ad
     public void HandleInterstitialLeftApplication(object sender, EventArgs args)
@@ -686,12 +697,6 @@ public class DMAD : MonoBehaviour
             print("HandleRewardBasedVideoStarted event received");
         isRV_Loaded = false;
         GameObject.FindGameObjectWithTag("NailStore")?.GetComponent<Store>().DisableRvBtn();
-        // The reward is granted 0.3 seconds after the video starts, not in
-        // HandleRewardBasedVideoRewarded, so a player who closes the video early still gets it.
-        // isRewarding is set right after the Invoke is scheduled, so it is already true when
-        // giveRewardToUser runs.
-        Invoke("giveRewardToUser", 0.3f);
-        GameManager.Instance.isRewarding = true;
     }
 
     //Admob Paid Video event 
@@ -708,10 +713,13 @@ public class DMAD : MonoBehaviour
         string type = args.Type;
         double amount = args.Amount;
 
-        // The SDK's reward amount is only logged, because the reward was already given when the
-        // video started.
+        // The SDK's reward amount is only logged; the reward follows 0.3 seconds after the video was
+        // watched. isRewarding is set right after the Invoke is scheduled, so it is already true
+        // when giveRewardToUser runs.
         if (isLog)
             print("Ad HandleRewardBasedVideoRewarded event received for " + amount.ToString() + " Test Coins" + type);
+        Invoke("giveRewardToUser", 0.3f);
+        GameManager.Instance.isRewarding = true;
     }
 
     //Admob Paid Video event

@@ -165,7 +165,8 @@ public class HourlyReward : MonoBehaviour {
 	/// </summary>
 	private void doOnResumeTaks ()
 	{ 
-		applicationPauseTime = ulong.Parse (PlayerPrefs.GetString ("GameOff"));
+		// Before any pause or quit was saved, "GameOff" is empty and reads as 0, so the timer ends.
+		ulong.TryParse (PlayerPrefs.GetString ("GameOff"), out applicationPauseTime);
 		isGamePaused = false;
 		int timeLeft = PlayerPrefs.GetInt ("TimeLeftForHourlyReward");
 		ulong diff = (ulong)DateTime.Now.Ticks - applicationPauseTime;

@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -18,15 +20,33 @@ public class AdsTests : GameTest
     }
 
     [Fact]
-    public void The_Cups_video_gives_fifty_trophies_in_the_menu()
+    public void The_Cups_video_gives_fifty_trophies_in_the_menu_once_watched()
     {
         ToMenu();
+        // A video closed as soon as it starts gives nothing.
+        GameManager.Instance.RewardedVdoFrom = "Cups";
+        DMAD.Instance.HandleRewardBasedVideoStarted(null, EventArgs.Empty);
+        DMAD.Instance.HandleRewardBasedVideoClosed(null, EventArgs.Empty);
+        Engine.Wait(0.5f);
+        Assert.Equal(0, Pref("TotalTrophies"));
+
         Click("NailStore", "WatchVideo", "Cups");
         Engine.Wait(0.5f);
         Assert.True(Printed("[ad] rewarded video shown"));
         Assert.True(Printed("[analytics] RewardedAdShown"));
         Assert.Equal(50, Pref("TotalTrophies"));
         Assert.Equal("", GameManager.Instance.RewardedVdoFrom);
+    }
+
+    [Fact]
+    public void The_cross_promotion_loads_again_after_it_closes()
+    {
+        ToMenu();
+        DMAD.Instance.ShowCrossPromotion("0");
+        Engine.Wait(1.5f);
+        DMAD.Instance.ShowCrossPromotion("0");
+        Engine.Wait(1.5f);
+        Assert.Equal(2, Engine.Output.Count(line => line == "[ad] interstitial shown"));
     }
 
     [Fact]

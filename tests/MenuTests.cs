@@ -72,6 +72,10 @@ public class MenuTests : GameTest
     public void The_gift_gives_its_trophies_and_two_hours_that_carry_over_a_pause_a_quit_and_a_new_start()
     {
         ToMenu();
+        // Unity resumes the app at its first start, before any pause was saved.
+        Engine.Pause(false);
+        Engine.Wait(1);
+        Assert.False(Printed("Exception"));
         Assert.True(Active("ReadyGift"));
         Assert.Equal("Ready", Find("RewTimer").GetComponent<Text>().text);
         Click("HourlyReward", "claimReward");
