@@ -77,7 +77,7 @@ public class TestBall_Script : MonoBehaviour
             // Pre_Speed.
             if (speed_is == speedlimit)
             {
-                speed_is = 0f - speedlimit;
+                speed_is = -speedlimit;
             }
             else
             {
@@ -120,15 +120,15 @@ public class TestBall_Script : MonoBehaviour
             // The tag changes before Destroy, which waits until the end of the frame, so this nail
             // cannot count again in the meantime.
             col.gameObject.transform.tag = "Finish";
-            Object.Destroy(col.gameObject);
-            base.gameObject.GetComponent<AudioSource>().Play();
-            GameObject gameObject = Object.Instantiate(Gp_Objects.Fixed_Nail, Gp_Objects.gameObject.transform);
-            gameObject.transform.parent = base.gameObject.transform;
-            gameObject.name = "FixNail" + Gp_Objects.nail_number;
+            Destroy(col.gameObject);
+            gameObject.GetComponent<AudioSource>().Play();
+            GameObject fixedNail = Instantiate(Gp_Objects.Fixed_Nail, Gp_Objects.gameObject.transform);
+            fixedNail.transform.parent = gameObject.transform;
+            fixedNail.name = "FixNail" + Gp_Objects.nail_number;
             // Switching it off and on again restarts the hit effect even when it is already
             // active.
-            Gp_Objects.HitParticle.SetActive(value: false);
-            Gp_Objects.HitParticle.SetActive(value: true);
+            Gp_Objects.HitParticle.SetActive(false);
+            Gp_Objects.HitParticle.SetActive(true);
             Gp_Objects.targetNails--;
             GameManager.Instance.nail_Streak++;
             Gp_Objects.CreateNewNail();
@@ -139,22 +139,22 @@ public class TestBall_Script : MonoBehaviour
     {
         // Level numbers are 1-based, so level 1 reads entry 0 of No_Fixed_Nails; a level of 0 or
         // one past the table's end would throw.
-        int num = Gp_Objects.No_Fixed_Nails[Gp_Objects.current_Level - 1];
+        int nailsToShow = Gp_Objects.No_Fixed_Nails[Gp_Objects.current_Level - 1];
         // The random pick below only draws slots 0 to 9, so at most ten fixed nails can ever be
         // shown.
-        if (num > 10)
+        if (nailsToShow > 10)
         {
-            num = 10;
+            nailsToShow = 10;
         }
         // Retries random slots until enough inactive ones are turned on; this ends only because
         // the count is capped at ten.
-        while (num > 0)
+        while (nailsToShow > 0)
         {
-            int num2 = Random.Range(0, 10);
-            if (!Fixed_Nails[num2].activeSelf)
+            int slot = Random.Range(0, 10);
+            if (!Fixed_Nails[slot].activeSelf)
             {
-                Fixed_Nails[num2].SetActive(value: true);
-                num--;
+                Fixed_Nails[slot].SetActive(true);
+                nailsToShow--;
             }
         }
         if (Gp_Objects.current_Level == 1)
@@ -173,16 +173,16 @@ public class TestBall_Script : MonoBehaviour
         // 4, so Trophies needs five entries.
         for (int i = 0; i <= Ball_Trophies; i++)
         {
-            Trophies[i].SetActive(value: true);
+            Trophies[i].SetActive(true);
         }
-        int childCount = base.gameObject.transform.childCount;
+        int childCount = gameObject.transform.childCount;
         // Children 0 and 1 are skipped; every later child still inactive after the picks above is
         // destroyed, leaving only the chosen nails and trophies.
         for (int j = 2; j < childCount; j++)
         {
-            if (!base.gameObject.transform.GetChild(j).gameObject.activeInHierarchy)
+            if (!gameObject.transform.GetChild(j).gameObject.activeInHierarchy)
             {
-                Object.Destroy(base.gameObject.transform.GetChild(j).gameObject);
+                Destroy(gameObject.transform.GetChild(j).gameObject);
             }
         }
     }
