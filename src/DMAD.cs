@@ -379,15 +379,10 @@ public class DMAD : MonoBehaviour
     //showing interstitial
     public void ShowInterstitial(string sceneNum)
     {
-        // i is always 1, so this always starts the regular interstitial path.
-        int i = 1;
-        if (i != 0)
-        {
-            StartCoroutine(showAd(i));
-            LogEvent("AdRequested_Scene_" + sceneNum);
-            LogEvent("AdRequested");
-            sceneNumber = sceneNum;
-        }
+        StartCoroutine(showAd(1));
+        LogEvent("AdRequested_Scene_" + sceneNum);
+        LogEvent("AdRequested");
+        sceneNumber = sceneNum;
     }
 
     public void ShowCrossPromotion(string sceneNum)

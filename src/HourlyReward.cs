@@ -100,7 +100,7 @@ public class HourlyReward : MonoBehaviour {
 			}
 
 			if (HourlyRewardTimerText) {
-				HourlyRewardTimerText.GetComponent<Text>().text = hourString + " : " + minsString + " : " + secString; 
+				HourlyRewardTimerText.text = hourString + " : " + minsString + " : " + secString; 
 			}
 
 		} else if (claimRewardBtn) {
